@@ -581,6 +581,9 @@ this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMainLOCMRU_Pain
 				{
 					lstMRU.Items.Insert(i, s);
 					lstMRU.SelectedIndex = i;
+					// Inserting at the selected index can leave SelectedIndex as it was, and then no
+					// SelectedIndexChanged updates the buttons.
+					UpdateButtons();
 				}
 			}
 
