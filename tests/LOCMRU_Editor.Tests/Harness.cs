@@ -109,6 +109,13 @@ namespace LOCMRU_Editor.Tests
             return this;
         }
 
+        /// <summary>Seeds the key with the items and opens the window, answering the unregistered warning.</summary>
+        public static Harness Open(params string[] items)
+        {
+            Seed(items);
+            return new Harness().Answer(Ok).Start();
+        }
+
         public ListBox List
         {
             get { return Main.Controls.OfType<ListBox>().Single(); }

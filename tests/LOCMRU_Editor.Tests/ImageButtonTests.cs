@@ -24,8 +24,7 @@ namespace LOCMRU_Editor.Tests
         [Fact]
         public void ToolbarButtonLooksPressedWhileTheMouseIsDown()
         {
-            Harness.Seed("Office");
-            using (Harness h = new Harness().Answer(Harness.Ok).Start())
+            using (Harness h = Harness.Open("Office"))
             {
                 ImageButton.ImageButton add = h.Button(Harness.Add);
                 // A 16x16 image, blue but for a white top-left pixel (the pressed look's colour key)

@@ -7,8 +7,7 @@ namespace LOCMRU_Editor.Tests
         [Fact]
         public void ListShrinksWhileTheEditDialogRaisesTheInputPanel()
         {
-            Harness.Seed("Office");
-            using (Harness h = new Harness().Answer(Harness.Ok).Start())
+            using (Harness h = Harness.Open("Office"))
             {
                 int full = h.List.Height;
                 int open = 0;

@@ -22,7 +22,6 @@ namespace LOCMRU_Editor.Tests
         public void StartIsUnregisteredWithoutALicenceFileOrWithAWrongCode()
         {
             File.Delete(Harness.LicenseFile);
-            Harness.Seed("Office");
             try
             {
                 foreach (bool withFile in new[] { false, true })
@@ -31,7 +30,7 @@ namespace LOCMRU_Editor.Tests
                     {
                         File.WriteAllText(Harness.LicenseFile, "wrong-code\r\n", Encoding.Unicode);
                     }
-                    using (Harness h = new Harness().Answer(Harness.Ok).Start())
+                    using (Harness h = Harness.Open("Office"))
                     {
                         Assert.StartsWith("Unregistered version", h.Seen[0]);
                         Assert.NotNull(h.Menu("Help", "Registration..."));
@@ -48,8 +47,7 @@ namespace LOCMRU_Editor.Tests
         public void RegistrationRefusesAWrongOrEmptyCode()
         {
             File.Delete(Harness.LicenseFile);
-            Harness.Seed("Office");
-            using (Harness h = new Harness().Answer(Harness.Ok).Start())
+            using (Harness h = Harness.Open("Office"))
             {
                 foreach (string code in new[] { "wrong-code", "" })
                 {

@@ -10,16 +10,10 @@ namespace LOCMRU_Editor.Tests
     /// <summary>The main window's jobs, driven through its toolbar and menus.</summary>
     public class MainFormTests
     {
-        private static Harness Start(params string[] items)
-        {
-            Harness.Seed(items);
-            return new Harness().Answer(Harness.Ok).Start();
-        }
-
         [Fact]
         public void AddInsertsAtTheSelectionOrTheTopIgnoresBlanksAndStopsAtEight()
         {
-            using (Harness h = Start("Office", "Home"))
+            using (Harness h = Harness.Open("Office", "Home"))
             {
                 string label = null;
                 h.Answer(f => { label = f.Controls.OfType<Label>().Single().Text; Harness.Type("Gym")(f); });
@@ -49,7 +43,7 @@ namespace LOCMRU_Editor.Tests
         [Fact]
         public void EditIsSeededWithTheSelectionAndKeepsItOnABlankEntry()
         {
-            using (Harness h = Start("Office", "Home"))
+            using (Harness h = Harness.Open("Office", "Home"))
             {
                 Assert.False(h.Button(Harness.Edit).Visible);
                 h.List.SelectedIndex = 1;
@@ -70,7 +64,7 @@ namespace LOCMRU_Editor.Tests
         [Fact]
         public void DeleteAsksAndRemovesOnlyOnOk()
         {
-            using (Harness h = Start("Office", "Home", "Gym"))
+            using (Harness h = Harness.Open("Office", "Home", "Gym"))
             {
                 h.List.SelectedIndex = 1;
                 h.Answer(Harness.Cancel).Press(Harness.Delete);
@@ -86,7 +80,7 @@ namespace LOCMRU_Editor.Tests
         [Fact]
         public void MoveButtonsShowOnlyWhereTheMoveIsPossible()
         {
-            using (Harness h = Start("Office", "Home", "Gym"))
+            using (Harness h = Harness.Open("Office", "Home", "Gym"))
             {
                 h.List.SelectedIndex = 0;
                 Assert.False(h.Button(Harness.Up).Visible);
@@ -107,7 +101,7 @@ namespace LOCMRU_Editor.Tests
         [Fact]
         public void ReloadOnOkRereadsTheKeyAndDropsUnsavedEdits()
         {
-            using (Harness h = Start("Office", "Home"))
+            using (Harness h = Harness.Open("Office", "Home"))
             {
                 h.Answer(Harness.Type("Gym")).Press(Harness.Add);
                 h.Answer(Harness.Cancel).Press(Harness.Reload);
@@ -155,7 +149,7 @@ namespace LOCMRU_Editor.Tests
         [Fact]
         public void AboutShowsTheEvaluationTextAndGivesTheTitleBack()
         {
-            using (Harness h = Start("Office"))
+            using (Harness h = Harness.Open("Office"))
             {
                 string license = null, title = null, mainTitle = null;
                 Action<Form> about = f =>
@@ -182,7 +176,7 @@ namespace LOCMRU_Editor.Tests
         [Fact]
         public void ExitClosesTheWindowAndAnUnregisteredCopySavesNothing()
         {
-            using (Harness h = Start("Office", "Home"))
+            using (Harness h = Harness.Open("Office", "Home"))
             {
                 h.Answer(Harness.Type("Gym")).Press(Harness.Add);
                 h.Menu("File", "Exit").PerformClick();

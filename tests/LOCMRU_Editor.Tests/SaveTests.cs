@@ -8,8 +8,7 @@ namespace LOCMRU_Editor.Tests
         [Fact]
         public void SavedListReloadsInOrderAndAShorterSaveLeavesNoOldValues()
         {
-            Harness.Seed("Old0", "Old1", "Old2", "Old3", "Old4");
-            using (Harness h = new Harness().Answer(Harness.Ok).Start())
+            using (Harness h = Harness.Open("Old0", "Old1", "Old2", "Old3", "Old4"))
             {
                 string[] saved = { "Office", "Home", "Gym", "Park", "Club", "Shop", "Pool", "Lab" };
                 h.List.Items.Clear();

@@ -7,8 +7,7 @@ namespace LOCMRU_Editor.Tests
         [Fact]
         public void StartWarnsUnregisteredThenListsTheKeyInSavedOrder()
         {
-            Harness.Seed("Office", "Home");
-            using (Harness h = new Harness().Answer(Harness.Ok).Start())
+            using (Harness h = Harness.Open("Office", "Home"))
             {
                 Assert.Equal(new[] { "Office", "Home" }, h.Items);
                 Assert.Single(h.Seen);
