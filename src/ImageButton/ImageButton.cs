@@ -59,6 +59,7 @@ namespace ImageButton
         {
             Bitmap bg = new Bitmap(theImage);
             Color c = bg.GetPixel(0, 0);
+            bg.Dispose();
 
             return c;
         }
@@ -91,6 +92,7 @@ namespace ImageButton
             // Every paint starts by filling the whole bitmap with the parent's colour, so Parent
             // must be set before the first paint.
             offscreenGraphics.FillRectangle(bkgrnd, this.ClientRectangle);
+            bkgrnd.Dispose();
             
             if((this.ButtonImage != null) | (this.PressedImage != null))
             {
@@ -108,6 +110,7 @@ namespace ImageButton
                         ImageAttributes imageAttrib = new ImageAttributes();
                         imageAttrib.ClearColorKey();
                         offscreenGraphics.DrawImage(this.PressedImage, rcDest, 0, 0, this.PressedImage.Width, this.PressedImage.Height, GraphicsUnit.Pixel, imageAttrib);
+                        imageAttrib.Dispose();
                     }
                 }
                 else if((this.ButtonImage != null) & (this.PressedImage == null))
@@ -131,6 +134,7 @@ namespace ImageButton
                     }
                     
                     offscreenGraphics.DrawImage(this.ButtonImage, rcDest, 0, 0, this.ButtonImage.Width, this.ButtonImage.Height, GraphicsUnit.Pixel, imageAttrib);
+                    imageAttrib.Dispose();
                 }
                 else if(this.bPushed == false)
                 {
@@ -140,6 +144,7 @@ namespace ImageButton
                     ImageAttributes imageAttrib = new ImageAttributes();
                     imageAttrib.ClearColorKey();
                     offscreenGraphics.DrawImage(this.ButtonImage, rcDest, 0, 0, this.ButtonImage.Width, this.ButtonImage.Height, GraphicsUnit.Pixel, imageAttrib);
+                    imageAttrib.Dispose();
                 }
                 else
                 {
@@ -149,6 +154,7 @@ namespace ImageButton
                     ImageAttributes imageAttrib = new ImageAttributes();
                     imageAttrib.ClearColorKey();
                     offscreenGraphics.DrawImage(this.PressedImage, rcDest, 0, 0, this.PressedImage.Width, this.PressedImage.Height, GraphicsUnit.Pixel, imageAttrib);
+                    imageAttrib.Dispose();
                 }
             }
 
@@ -159,27 +165,41 @@ namespace ImageButton
                 // would fall one pixel outside the bitmap.
                 rc.Width -= 1;
                 rc.Height -= 1;
-                offscreenGraphics.DrawRectangle(new Pen(this.ForeColor), rc);
+                Pen outline = new Pen(this.ForeColor);
+                offscreenGraphics.DrawRectangle(outline, rc);
+                outline.Dispose();
             }
 
             if (this.Text.Length > 0)
             {
                 SizeF textSize = offscreenGraphics.MeasureString(this.Text, this.Font);
+                Brush textBrush = new SolidBrush(this.ForeColor);
                 if (this.bPushed == false)
                 {
-                    offscreenGraphics.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), (this.ClientSize.Width - textSize.Width) / 2, (this.ClientSize.Height - textSize.Height) / 2);
+                    offscreenGraphics.DrawString(this.Text, this.Font, textBrush, (this.ClientSize.Width - textSize.Width) / 2, (this.ClientSize.Height - textSize.Height) / 2);
                 }
                 else
                 {
                     // This uses the same one-pixel shift as the pressed look of a button that has
                     // only one image.
-                    offscreenGraphics.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), (this.ClientSize.Width - textSize.Width) / 2 + 1, (this.ClientSize.Height - textSize.Height) / 2 + 1);
+                    offscreenGraphics.DrawString(this.Text, this.Font, textBrush, (this.ClientSize.Width - textSize.Width) / 2 + 1, (this.ClientSize.Height - textSize.Height) / 2 + 1);
                 }
+                textBrush.Dispose();
             }
 
             e.Graphics.DrawImage(this.m_bmpOffscreen, 0, 0);
+            offscreenGraphics.Dispose();
 
             base.OnPaint(e);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && this.m_bmpOffscreen != null)
+            {
+                this.m_bmpOffscreen.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         /// <summary>
@@ -193,12 +213,14 @@ namespace ImageButton
         {
             this.bPushed = true;
             this.Invalidate();
+            base.OnMouseDown(e);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
             this.bPushed = false;
             this.Invalidate();
+            base.OnMouseUp(e);
         }
 
         /// <summary>

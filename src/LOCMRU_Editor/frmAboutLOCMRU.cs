@@ -129,7 +129,7 @@ namespace LOCMRU_Editor
             // The frame sits one pixel outside the licence label on every side, so it is drawn
             // around the label rather than over its text; moving or resizing the label moves the
             // frame with it.
-            ObjGraphics.DrawRectangle(new Pen(Color.Black), lblAboutLicense.Left - 1, lblAboutLicense.Top - 1,
+            ObjGraphics.DrawRectangle(Pens.Black, lblAboutLicense.Left - 1, lblAboutLicense.Top - 1,
                 lblAboutLicense.Width + 2, lblAboutLicense.Height + 2);
 
             // Dispose

@@ -98,7 +98,7 @@ namespace LOCMRU_Editor
             Graphics ObjGraphics = this.CreateGraphics();
             // The line runs the full form width just under the heading label, separating it from
             // the entry field.
-            ObjGraphics.DrawLine(new Pen(Color.Black), this.Left, lblEditItem.Bottom, 
+            ObjGraphics.DrawLine(Pens.Black, 0, lblEditItem.Bottom, 
                 this.Width, lblEditItem.Bottom);
 
             // Dispose

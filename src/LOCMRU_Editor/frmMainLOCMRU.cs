@@ -643,7 +643,7 @@ this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMainLOCMRU_Pain
 						{
 							// Names use the same MRU0, MRU1, … scheme as SaveToRegistry, so
 							// importing the file reproduces the saved layout.
-							sw.WriteLine("\"MRU" + i.ToString() + "\"=\"" + lstMRU.Items[i].ToString() + "\"");
+							sw.WriteLine("\"MRU" + i.ToString() + "\"=\"" + lstMRU.Items[i].ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"");
 						}
 						MessageBox.Show("File successfully exported.\n\n" + dlgExport.FileName, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 
@@ -664,10 +664,14 @@ this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMainLOCMRU_Pain
 		{
 			regKey = Registry.LocalMachine.CreateSubKey(keyName);
 			
-			// When the list is empty, nothing is deleted, so the registry keeps whatever values it
-			// already held.
+			// When the list is empty, the old values are deleted as well, so items the user removed
+			// do not come back on the next start.
 			if (lstMRU.Items.Count <= 0)
 			{
+				foreach (string value in regKey.GetValueNames())
+				{
+					regKey.DeleteValue(value);
+				}
 				regKey.Close();
 			}
 			else
@@ -834,7 +838,7 @@ this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMainLOCMRU_Pain
 		{
 			// The banner label spans y = 5 to 23, so this line separates it from the list, which
 			// begins at y = 28.
-			e.Graphics.DrawLine(new Pen(Color.Black), 0, 23, 240, 23);
+			e.Graphics.DrawLine(Pens.Black, 0, 23, 240, 23);
 		}
 	}
 }

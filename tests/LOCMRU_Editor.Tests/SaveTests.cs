@@ -6,7 +6,7 @@ namespace LOCMRU_Editor.Tests
     public class SaveTests
     {
         [Fact]
-        public void SavedListReloadsInOrderAndAShorterSaveLeavesNoOldValues()
+        public void SavedListReloadsInOrderAndAShorterOrEmptySaveLeavesNoOldValues()
         {
             using (Harness h = Harness.Open("Old0", "Old1", "Old2", "Old3", "Old4"))
             {
@@ -23,6 +23,10 @@ namespace LOCMRU_Editor.Tests
                 h.Main.LoadLOCMRUItems();
                 Assert.Equal(saved.Skip(1), h.Items);
                 Assert.Equal(Enumerable.Range(0, 7).Select(i => "MRU" + i), Harness.Stored().Select(v => v.Split('=')[0]));
+
+                h.List.Items.Clear();
+                h.Main.SaveToRegistry();
+                Assert.Empty(Harness.Stored());
             }
         }
     }
