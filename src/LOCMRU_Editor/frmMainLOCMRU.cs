@@ -333,10 +333,10 @@ this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMainLOCMRU_Pain
 			sipMainLOCMRU.Enabled = sipState;
 
 			// Bring main window back to foreground
-			IntPtr NotesaverHwnd = FindWindow(null, this.Text);
-			if (NotesaverHwnd != IntPtr.Zero)
+			IntPtr mainWindowHwnd = FindWindow(null, this.Text);
+			if (mainWindowHwnd != IntPtr.Zero)
 			{
-				SetForegroundWindow(NotesaverHwnd);
+				SetForegroundWindow(mainWindowHwnd);
 			}
 		}
 
@@ -532,10 +532,10 @@ this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMainLOCMRU_Pain
 			this.Text = appTitle;
 
 			// Added code here to Set Foreground on main window
-			IntPtr NotesaverHwnd = FindWindow(null, this.Text);
-			if (NotesaverHwnd != IntPtr.Zero)
+			IntPtr mainWindowHwnd = FindWindow(null, this.Text);
+			if (mainWindowHwnd != IntPtr.Zero)
 			{
-				SetForegroundWindow(NotesaverHwnd);
+				SetForegroundWindow(mainWindowHwnd);
 			}
 		}
 
@@ -593,10 +593,10 @@ this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMainLOCMRU_Pain
 			this.Text = appTitle;
 
 			// Added code here to Set Foreground on main window
-			IntPtr NotesaverHwnd = FindWindow(null, this.Text);
-			if (NotesaverHwnd != IntPtr.Zero)
+			IntPtr mainWindowHwnd = FindWindow(null, this.Text);
+			if (mainWindowHwnd != IntPtr.Zero)
 			{
-				SetForegroundWindow(NotesaverHwnd);
+				SetForegroundWindow(mainWindowHwnd);
 			}
 		}
 
@@ -826,10 +826,10 @@ this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMainLOCMRU_Pain
 			this.Text = appTitle;
 
 			// Added code here to Set Foreground on main window
-			IntPtr NotesaverHwnd = FindWindow(null, this.Text);
-			if (NotesaverHwnd != IntPtr.Zero)
+			IntPtr mainWindowHwnd = FindWindow(null, this.Text);
+			if (mainWindowHwnd != IntPtr.Zero)
 			{
-				SetForegroundWindow(NotesaverHwnd);
+				SetForegroundWindow(mainWindowHwnd);
 			}
 
 		}
