@@ -271,14 +271,14 @@ this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMainLOCMRU_Pain
 			else
 			{
 				// There are items in the registry to retrieve
-				string[] myValue = regKey.GetValueNames();
+				string[] valueNames = regKey.GetValueNames();
 				lstMRU.Items.Clear();
 				string s;
-				foreach (string value in myValue)
+				foreach (string valueName in valueNames)
 				{
 					// Each value is cast to string, so a non-string value in the key throws here.
 					// Items appear in the order GetValueNames returns them.
-					s = (string) regKey.GetValue(value);
+					s = (string) regKey.GetValue(valueName);
 					lstMRU.Items.Add(s);
 				}
 			}
@@ -668,21 +668,21 @@ this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMainLOCMRU_Pain
 			// do not come back on the next start.
 			if (lstMRU.Items.Count <= 0)
 			{
-				foreach (string value in regKey.GetValueNames())
+				foreach (string valueName in regKey.GetValueNames())
 				{
-					regKey.DeleteValue(value);
+					regKey.DeleteValue(valueName);
 				}
 				regKey.Close();
 			}
 			else
 			{
 				// Clear the old items in the registry
-				string[] myValue = regKey.GetValueNames();
+				string[] valueNames = regKey.GetValueNames();
 				// Every existing value is deleted before writing. Without this, shrinking the list
 				// from 5 items to 3 would leave the old MRU3 and MRU4 in the key.
-				foreach (string value in myValue)
+				foreach (string valueName in valueNames)
 				{
-					regKey.DeleteValue(value);
+					regKey.DeleteValue(valueName);
 				}
 
 			// Now add the current items to the registry
