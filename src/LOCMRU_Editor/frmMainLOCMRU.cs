@@ -424,8 +424,7 @@ this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMainLOCMRU_Pain
 
 		private void btnDelete_Click(object sender, System.EventArgs e)
 		{
-			DialogResult dr = new DialogResult();
-			dr = MessageBox.Show("Is it OK to delete item?\n\n" + lstMRU.SelectedItem.ToString(), this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+			DialogResult dr = MessageBox.Show("Is it OK to delete item?\n\n" + lstMRU.SelectedItem.ToString(), this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 			
 			if (dr == DialogResult.OK)
 			{
@@ -438,8 +437,7 @@ this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMainLOCMRU_Pain
 
 		private void btnReload_Click(object sender, System.EventArgs e)
 		{
-			DialogResult dr = new DialogResult();
-			dr = MessageBox.Show("Is it OK to reload existing items from the registry?", this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+			DialogResult dr = MessageBox.Show("Is it OK to reload existing items from the registry?", this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 			
 			if (dr == DialogResult.OK)
 			{
@@ -624,9 +622,7 @@ this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMainLOCMRU_Pain
 			}
 			else
 			{
-				DialogResult dr = new DialogResult();
-
-				dr = dlgExport.ShowDialog();
+				DialogResult dr = dlgExport.ShowDialog();
 
 				if (dr == DialogResult.OK)
 				{
